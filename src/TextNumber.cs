@@ -40,7 +40,7 @@ public class TextNumber
 				s = tienTe + " " + ToText(level, str) + " " + tienLe;
 			}
 			if (s!="")
-				str = str + " " +s +" "+Level(i) ;
+				str = (str + " " +s +" "+Level(i)).TrimEnd() ;
 			i=i+3;
 		}
 		if (str.Length>0)
