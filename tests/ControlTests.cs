@@ -26,8 +26,7 @@ namespace GALRIVAN.Commons.Tests
                 ComboBox cmb = new ComboBox();
                 ComboBox cmb2 = new ComboBox();
                 DataGridView grid = new DataGridView();
-                DataGridViewComboBoxColumn column = new DataGridViewComboBoxColumn();
-                grid.Columns.Add(column);
+                grid.Columns.Add(new DataGridViewComboBoxColumn());
                 form.Controls.Add(cmb);
                 form.Controls.Add(cmb2);
                 form.Controls.Add(grid);
