@@ -94,7 +94,7 @@ public class TextNumber
 		else if (array[0] == "" && array[1] != "" && array[2] == "")
 		{
 			if (array[1] == "một")
-				return array[1] + " chục" ;
+				return "mười" ;
 			else
 				return array[1] + " mươi";
 		}

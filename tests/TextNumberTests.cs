@@ -13,6 +13,7 @@ namespace GALRIVAN.Commons.Tests
         [Theory]
         [InlineData("1500.50", "Một nghìn năm trăm đồng năm mươi xu")]
         [InlineData("215", "Hai trăm mười lăm đồng")]
+        [InlineData("10000", "Mười nghìn đồng")]
         [InlineData("21", "Hai mươi mốt đồng")]
         [InlineData("35", "Ba mươi lăm đồng")]
         [InlineData("1005", "Một nghìn lẻ năm đồng")]
