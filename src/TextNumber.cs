@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace GALRIVAN.Commons
@@ -149,9 +150,9 @@ public class TextNumber
 		string strFormat = "";
 		for (int i=0; i<length; i++)
 			strFormat+="0"; 
-		// Parsing follows the current culture. Text that is not numeric throws here and is not
-		// caught.
-		return Double.Parse(s).ToString(strFormat);
+		// Parsing reads '.' as the decimal point in every culture. Text that is not numeric throws
+		// here and is not caught.
+		return Double.Parse(s, CultureInfo.InvariantCulture).ToString(strFormat, CultureInfo.InvariantCulture);
 	}
 
 	private static string FormatString(string s, int length, int point)
@@ -171,7 +172,7 @@ public class TextNumber
 			strFormat+="0";
 			i++;
 		}
-		return Double.Parse(s).ToString(strFormat);
+		return Double.Parse(s, CultureInfo.InvariantCulture).ToString(strFormat, CultureInfo.InvariantCulture);
 	}
 
 	private static string NumerText(char number)

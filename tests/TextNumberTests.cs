@@ -1,3 +1,5 @@
+using System.Globalization;
+using System.Threading;
 using Xunit;
 
 namespace GALRIVAN.Commons.Tests
@@ -22,6 +24,13 @@ namespace GALRIVAN.Commons.Tests
         public void DecimalsAndGroupRules(string amount, string words)
         {
             Assert.Equal(words, TextNumber.NumerToText(amount, "đồng", "xu"));
+        }
+
+        [Fact]
+        public void AmountReadTheSameUnderACommaDecimalCulture()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("vi-VN");
+            Assert.Equal("Một nghìn năm trăm đồng năm mươi xu", TextNumber.NumerToText("1500.50", "đồng", "xu"));
         }
     }
 }
