@@ -25,8 +25,7 @@ namespace GALRIVAN.Commons
         public static string FilterCharacter(string s)
         {
             // Doubles single quotes for use inside a SQL string literal. Null input throws.
-            s = s.Trim().Replace("'", "''");
-            return s;
+            return s.Trim().Replace("'", "''");
         }
         public static long ParseLong(string s)
         {
@@ -123,8 +122,7 @@ namespace GALRIVAN.Commons
         {
             try
             {
-                Guid g = new Guid(o + "");
-                return g;
+                return new Guid(o + "");
             }
             catch
             {
@@ -219,13 +217,11 @@ namespace GALRIVAN.Commons
 
         public static string UrlEncode(string s)
         {
-            s = HttpUtility.UrlEncode(s);
-            return s;
+            return HttpUtility.UrlEncode(s);
         }
         public static string UrlDecode(string s)
         {
-            s = HttpUtility.UrlDecode(s);
-            return s;
+            return HttpUtility.UrlDecode(s);
         }
 
         public static void BindDropDownListAll(DropDownList ddl, object dataSource, string displayMember, string valueMemeber)
@@ -409,8 +405,7 @@ namespace GALRIVAN.Commons
             s = s.Replace("&", "").Replace("#", "").Replace(";", "");
             try
             {
-                int i = int.Parse(s);
-                return (char)i;
+                return (char)int.Parse(s);
             }
             catch (Exception) 
             {
@@ -465,8 +460,7 @@ namespace GALRIVAN.Commons
         public static string GetPicturePhysicPath(string type, string id, string physicRootPath)
         {
             string s = string.Format("{0}/{1}", GetAppKey(type + "PicturePath"), id);
-            string picFullPath = physicRootPath + s;
-            return picFullPath;
+            return physicRootPath + s;
         }
 
         public static void DataTablePaging(DataTable dt, int page, int pageSize)
@@ -496,8 +490,7 @@ namespace GALRIVAN.Commons
                     // When several DateTime columns exist, the last one wins.
                     if (dc.DataType + "" == "System.DateTime")
                     {
-                        string s = GetDateString(dr[dc] + "");
-                        dr[newCol] =  s ;
+                        dr[newCol] = GetDateString(dr[dc] + "");
                     }
                 }
         }
@@ -509,8 +502,7 @@ namespace GALRIVAN.Commons
             foreach (DataRow dr in dt.Rows)
                 foreach (DataColumn dc in dt.Columns)
                 {
-                    string s = GetPicturePath(type, dr[colNameID] + "",rootPath);
-                    dr[newCol] = s;
+                    dr[newCol] = GetPicturePath(type, dr[colNameID] + "",rootPath);
                 }
         }
 
@@ -536,8 +528,7 @@ namespace GALRIVAN.Commons
             foreach (DataRow dr in dt.Rows)
                 foreach (DataColumn dc in dt.Columns)
                 {
-                    string s = ShorterContent(HTMLClearAllTag( dr[colFullContent] + ""),50)+"...";
-                    dr[newCol] = s ;
+                    dr[newCol] = ShorterContent(HTMLClearAllTag( dr[colFullContent] + ""),50)+"...";
                 }
         }
 
