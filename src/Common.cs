@@ -165,27 +165,27 @@ namespace GALRIVAN.Commons
             PointF p = GetPointAppKey(s);
             // Positions in settings are scaled by the "DPI" setting. If that setting is missing,
             // the factor is 0 and every coordinate becomes 0.
-            float i = GetFloatAppKey("DPI");
-            p.X *= i;
-            p.Y *= i;
+            float dpi = GetFloatAppKey("DPI");
+            p.X *= dpi;
+            p.Y *= dpi;
             return p;
         }
         public static RectangleF GetDPIRectangleAppKey(string s)
         {
             RectangleF p = GetRectangleAppKey(s);
-            float i = GetFloatAppKey("DPI");
-            p.X *= i;
-            p.Y *= i;
-            p.Width *= i;
-            p.Height *= i;
+            float dpi = GetFloatAppKey("DPI");
+            p.X *= dpi;
+            p.Y *= dpi;
+            p.Width *= dpi;
+            p.Height *= dpi;
             return p;
         }
 
         public static float GetDPIFloatAppKey(string s)
         {
             float p = GetFloatAppKey(s);
-            float i = GetFloatAppKey("DPI");
-            p *= i;
+            float dpi = GetFloatAppKey("DPI");
+            p *= dpi;
             return p;
         }
         public static string GetDateString(DateTime d)
@@ -351,9 +351,9 @@ namespace GALRIVAN.Commons
             foreach (DataRow dr in olddt.Rows)
                 if (dr.RowState != DataRowState.Deleted)
                 {
-                    DataRow dr1 = dt.NewRow();
-                    dr1.ItemArray = dr.ItemArray;
-                    dt.Rows.Add(dr1);
+                    DataRow newRow = dt.NewRow();
+                    newRow.ItemArray = dr.ItemArray;
+                    dt.Rows.Add(newRow);
                 }
             return dt;
         }
@@ -363,13 +363,13 @@ namespace GALRIVAN.Commons
             // Each date becomes an ordinal, with 31 days per month and 372 per year. This keeps
             // calendar order because day is at most 31 and month at most 12. For example,
             // 2020-02-01 gives 2020*372+2*31+1.
-            int d11 = d1.Year*372+d1.Month*31+d1.Day ;
-            int d21 = d2.Year*372+d2.Month*31+d2.Day;
+            int ordinal1 = d1.Year*372+d1.Month*31+d1.Day ;
+            int ordinal2 = d2.Year*372+d2.Month*31+d2.Day;
 
-            if (d11 > d21)
+            if (ordinal1 > ordinal2)
                 return 1;
             else
-                if (d11 == d21)
+                if (ordinal1 == ordinal2)
                     return 0;
                 else
                     return -1;
@@ -421,14 +421,14 @@ namespace GALRIVAN.Commons
                 {
                     // Each code is replaced by a single character in place, so the loop goes on
                     // right after it. An '&' with no later ';' is left as is.
-                    int i1 = s.IndexOf(';', i);
-                    if(i1>=i)
+                    int end = s.IndexOf(';', i);
+                    if(end>=i)
                     {
-                        string s1 = s.Substring(i, i1 - i + 1);
+                        string code = s.Substring(i, end - i + 1);
 
-                        char c = CharWebCodeToUnicode(s1);
+                        char c = CharWebCodeToUnicode(code);
 
-                        s = s.Remove(i, i1 - i + 1);
+                        s = s.Remove(i, end - i + 1);
 
                         s = s.Insert(i, c.ToString());
 
@@ -566,8 +566,8 @@ namespace GALRIVAN.Commons
             // An empty FileName means no file was chosen, so nothing is saved.
             if (fileUpload.FileName != "")
             {
-                string FilePath = GetPicturePhysicPath(part, fileName, server.MapPath("/"));
-                fileUpload.SaveAs(FilePath);
+                string filePath = GetPicturePhysicPath(part, fileName, server.MapPath("/"));
+                fileUpload.SaveAs(filePath);
 
             }
         }

@@ -27,18 +27,18 @@ public class TextNumber
 		int i = 0;
 		while ( i<number.Length)
 		{
-			string level = number.Substring(i,3);
-			if (level == ".00")
+			string group = number.Substring(i,3);
+			if (group == ".00")
 				break;
 			// The words built so far are passed in so that a leading group with only a units digit
 			// skips the "lẻ" prefix.
-			string s = ToText(level , str );
+			string s = ToText(group , str );
 			// For the group ".dd", the two decimals are read as a number between the two currency
 			// words. Level(12) then adds nothing after it.
-			if (level[0]=='.')
+			if (group[0]=='.')
 			{
-				level = level.Substring(1, 2);
-				s = tienTe + " " + ToText(level, str) + " " + tienLe;
+				group = group.Substring(1, 2);
+				s = tienTe + " " + ToText(group, str) + " " + tienLe;
 			}
 			if (s!="")
 				str = (str + " " +s +" "+Level(i)).TrimEnd() ;
